@@ -58,6 +58,12 @@ namespace Network_Pelsavio_Library
                 _chromosome += _binaryChromosome.CreateChromosome(_values[i]);
         }
 
+        private void GenerateQuantity(ref int[] Decisions, int Quantity)
+        {
+            for (int i = 0; i < Quantity; i++)
+                Decisions[_random.Next(Decisions.Length)]++;
+        }
+
         private int CalculateQuantity(int[] Activites)
         {
             int result = 0;
@@ -126,8 +132,8 @@ namespace Network_Pelsavio_Library
             _otherValues[2] = _otherValues[0] + _values[1] - _values[3];
             while (_otherValues[1] + _otherValues[2] < _values[4])
                 _values[4]--;
-            _otherValues[3] = _values[3] + _values[4] + _otherValues[1];
-            _otherValues[4] = _otherValues[2] + _values[2] - _values[4];
+            _otherValues[3] = _values[3] + _values[4] + _values[2];
+            _otherValues[4] = _otherValues[2] + _otherValues[1] - _values[4];
             int severity = 0;
             if (_otherValues[0] > _capacities[1]) severity++;
             if (_otherValues[1] > _capacities[4]) severity++;
