@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using GeneticLibrary;
-using Network_Pelsavio_Library;
 using Xunit;
 
 namespace Network_Pelsavio_Library.Tests
