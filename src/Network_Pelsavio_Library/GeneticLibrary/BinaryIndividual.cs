@@ -34,7 +34,7 @@ namespace GeneticLibrary
 
         public abstract void CalculatePunishment();
 
-        protected void DecodeChromsome()
+        protected void DecodeChromosome()
         {
             for (int i = 0; i < _genes; i++)
                 _values[i] = _binaryChromosome.Decode(_chromosome, i);

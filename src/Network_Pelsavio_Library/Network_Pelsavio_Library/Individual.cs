@@ -64,10 +64,10 @@ namespace Network_Pelsavio_Library
                 Decisions[_random.Next(Decisions.Length)]++;
         }
 
-        private int CalculateQuantity(int[] Activites)
+        private int CalculateQuantity(int[] Activities)
         {
             int result = 0;
-            foreach (var item in Activites)
+            foreach (var item in Activities)
                 result += item;
             return result;
         }
@@ -104,7 +104,7 @@ namespace Network_Pelsavio_Library
 
         public override void CalculatePunishment()
         {
-            DecodeChromsome();
+            DecodeChromosome();
 
             //reduce values that exceed their capacities
             while (_values[0] > _capacities[0])
