@@ -14,8 +14,7 @@ namespace Network_Pelsavio_Library
 
         public override void CrossOver(int Child, int ParentA, int ParentB)
         {
-            string newIndividual = _binaryChromosome.UniformCrossOver(((Individual)this[ParentA]).Chromosome, ((Individual)this[ParentB]).Chromosome);
-            ((Individual)this[Child]).Chromosome = newIndividual;
+            ((Individual)this[Child]).Chromosome = _binaryChromosome.UniformCrossOver(((Individual)this[ParentA]).Chromosome, ((Individual)this[ParentB]).Chromosome);
 
             if (_random.Next(4) == 3)
                 this[Child].Mutate();
